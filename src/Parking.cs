@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Parking : MonoBehaviour
+{
+	// The truck stands in the parking spot.
+	public static bool Parked;
+}
