@@ -181,8 +181,12 @@ public class GameManager : MonoBehaviour
 			camcounter = 0;
 		}
 
-		// Uses scaled time, so Pause freezes the countdown by setting timeScale to 0.
-		Health.value -= Time.deltaTime;
+		// Uses scaled time, so Pause freezes the countdown by setting timeScale to 0; a completed
+		// level stops it.
+		if(!Completed)
+		{
+			Health.value -= Time.deltaTime;
+		}
 		// Runs every frame while the condition holds; the panel and audio settings are reapplied
 		// each frame, but the ads go through the stop guard.
 		if(Health.value == 0 || this.Truck.GetComponent<Truck>().GameDone)

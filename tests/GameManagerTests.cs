@@ -115,6 +115,9 @@ public class GameManagerTests
 		Assert.True(m.LevelComplete.activeSelf);
 		Assert.True(GameManager.Completed);
 		Assert.Equal(1, PlayerPrefs.GetInt("Level4"));
+		Run("frame 300");
+		Assert.Equal(249f, m.Health.value);
+		Assert.False(m.GameOver.activeSelf);
 	}
 
 	[Fact]
