@@ -183,16 +183,10 @@ namespace UnityEngine.UI
 		public string text;
 	}
 
-	// Keeps value between minValue and maxValue, also when either changes.
+	// Keeps value between 0 and maxValue, also when maxValue changes.
 	public class Slider : Behaviour
 	{
-		float min = 0f, max = 1f, current;
-
-		public float minValue
-		{
-			get { return min; }
-			set { min = value; this.value = current; }
-		}
+		float max = 1f, current;
 
 		public float maxValue
 		{
@@ -203,7 +197,7 @@ namespace UnityEngine.UI
 		public float value
 		{
 			get { return current; }
-			set { current = Math.Clamp(value, min, max); }
+			set { current = Math.Clamp(value, 0f, max); }
 		}
 	}
 }
