@@ -131,7 +131,7 @@ public class GameManager : MonoBehaviour
 	void Update ()
 	{
 		// Shows the countdown rounded to whole seconds, so 179.6 displays as 180.
-		Timer.GetComponent<Text>().text = "" + Mathf.RoundToInt(Health.value);
+		Timer.text = "" + Mathf.RoundToInt(Health.value);
 		// Settings cycles counter through 0, 1 and 2. At 1 the steering wheel is live only while
 		// time and soldiers remain and the truck is neither paused, parked nor dropped.
 		if(counter == 0)
